@@ -10,7 +10,7 @@ namespace ProofOfConcept
     {
         static void Main(string[] args)
         {
-            string[] fileList = Directory.GetFiles(@"..\..\Images\", "*.jpg");
+            string[] fileList = Directory.GetFiles(@"../../Images/", "*.jpg");
 
             Stopwatch watch = new Stopwatch();
             watch.Start();
