@@ -65,7 +65,8 @@ namespace ProofOfConcept
             int h = Convert.ToInt32(i.Height * 1.4);
 
             Bitmap b = new Bitmap(i, new System.Drawing.Size(w, h));
-
+            b.Dispose();
+            i.Dispose();
 
         }
     }
